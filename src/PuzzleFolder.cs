@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PuzzleFolder
+{
+    public string folderName;
+    public bool isFree;
+}
