@@ -31,7 +31,8 @@ public class ScrollViewFolderItem : MonoBehaviour
     //method to show inapp purchase popup
     private void ShowInAppPurchasePopup()
     {
-
+        if (InAppPurchaseManager.BuyCategory(myFolderName))
+            lockImage.SetActive(false);
     }
 
     internal void ApplySettings(PuzzleFolder folderData)

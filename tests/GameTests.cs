@@ -15,6 +15,7 @@ public class GameTests
         Startup.Register();
         Console.SetOut(output);
         AudioListener.volume = 1;
+        InAppPurchaseManager.paid = false;
         SceneManager.LoadScene("MainMenu");
         Player.Settle();
     }
@@ -219,5 +220,23 @@ public class GameTests
         Assert.StartsWith("no such", Do("jump", "Animals"));
         Assert.StartsWith("no such", Do("click", "NoSuchThing"));
         Assert.Equal("Categories", MainMenu.instance.titleText.text);
+    }
+
+    [Fact]
+    public void LockedCategoryUnpaidStaysLocked()
+    {
+        Assert.Contains("store: Cars", Do("click", "Cars"));
+        Assert.Equal("Categories", MainMenu.instance.titleText.text);
+        Assert.True(All<ScrollViewFolderItem>().Last().lockImage.activeSelf);
+    }
+
+    [Fact]
+    public void LockedCategoryPaidUnlocksAndOpens()
+    {
+        InAppPurchaseManager.paid = true;
+        Do("click", "Cars");
+        Assert.False(All<ScrollViewFolderItem>().Last().lockImage.activeSelf);
+        Do("click", "Cars");
+        Assert.Equal("Cars", MainMenu.instance.titleText.text);
     }
 }
