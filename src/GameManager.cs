@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour
 
         allPieces = new PuzzlePiece[noOfRows * noOfColumns];
 
-        image = Resources.Load(baseFolderPath + "\\" + currentFolderName + "\\" + currentImage) as Texture;
+        image = Resources.Load(baseFolderPath + "/" + currentFolderName + "/" + currentImage) as Texture;
     }
 
 

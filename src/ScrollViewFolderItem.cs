@@ -41,7 +41,7 @@ public class ScrollViewFolderItem : MonoBehaviour
 
         folderNameText.text = myFolderName;
 
-        Texture image = Resources.Load(GameManager.baseFolderPath + "\\" + myFolderName + "\\1") as Texture;
+        Texture image = Resources.Load(GameManager.baseFolderPath + "/" + myFolderName + "/1") as Texture;
         itemImage.texture = image;
 
         lockImage.SetActive(!folderData.isFree);

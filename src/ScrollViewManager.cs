@@ -60,8 +60,8 @@ public class ScrollViewManager : MonoBehaviour
         int numberOfFoldersFound = 0;
         for (int i = 0; i < 100; i++)
         {
-            // folder path = "PuzzleCategories\\Scenery\\"
-            // full path = "PuzzleCategories\\Scenery\\(1 ++)"
+            // folder path = "PuzzleCategories/Scenery/"
+            // full path = "PuzzleCategories/Scenery/(1 ++)"
 
             Object resource = Resources.Load(folderPath + (i + 1).ToString());
 
@@ -97,7 +97,7 @@ public class ScrollViewManager : MonoBehaviour
     {
         MainMenu.instance.titleText.text = folderName;
         ClearScrollList();
-        PopulateScrollListWithImagesInFolder(GameManager.baseFolderPath + "\\" + folderName + "\\");
+        PopulateScrollListWithImagesInFolder(GameManager.baseFolderPath + "/" + folderName + "/");
     }
 
     // method to clear scroll list
