@@ -118,7 +118,7 @@ public class CreatePuzzle : MonoBehaviour
 
         // assign correct mesh
         newPiece.name = "Piece " + columnNo + rowNo;
-        newPiece.GetComponent<MeshFilter>().mesh = GetMeshFilter(rowNo, columnNo);
+        newPiece.GetComponent<MeshFilter>().mesh = GetMesh(rowNo, columnNo);
 
         // assign texture to this piece
         newPiece.GetComponent<MeshRenderer>().material.mainTexture = image;
@@ -143,7 +143,7 @@ public class CreatePuzzle : MonoBehaviour
         newPiece.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", newUvOffset);
     }
 
-    private Mesh GetMeshFilter(int rowNo, int columnNo)
+    private Mesh GetMesh(int rowNo, int columnNo)
     {
         if (rowNo == 0 && columnNo == 0)
         {
