@@ -57,7 +57,7 @@ public class ScrollViewManager : MonoBehaviour
     //method to show images in a folder
     public void PopulateScrollListWithImagesInFolder(string folderPath)
     {
-        int numberOfFoldersFound = 0;
+        int numberOfImagesFound = 0;
         for (int i = 0; i < 100; i++)
         {
             // folder path = "PuzzleCategories/Scenery/"
@@ -81,12 +81,12 @@ public class ScrollViewManager : MonoBehaviour
             // Ask the item to apply settings
             scrollItem.GetComponent<ScrollViewImageItem>().ApplySettings(folderPath, (i + 1).ToString());
 
-            numberOfFoldersFound++;
+            numberOfImagesFound++;
         }
 
-        int noOfRows = (numberOfFoldersFound / 3) + 1;
+        int noOfRows = (numberOfImagesFound / 3) + 1;
 
-        if (numberOfFoldersFound % 3 == 0)
+        if (numberOfImagesFound % 3 == 0)
             noOfRows--;
 
         scrollViewContentTransform.offsetMin = new Vector2(0, -225 * noOfRows);
