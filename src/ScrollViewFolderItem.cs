@@ -10,7 +10,9 @@ public class ScrollViewFolderItem : MonoBehaviour
     public RawImage itemImage;
     public Text folderNameText;
 
-    internal string myFolderName = string.Empty; void Start()
+    internal string myFolderName = string.Empty;
+
+    void Start()
     {
     }
 
