@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-//the jobs, played through the scenes that the start builds (one class: the tests run one at a time)
+//the game, played through the scenes that the start builds (one class: the tests run one at a time)
 public class GameTests
 {
     StringWriter output = new StringWriter();
